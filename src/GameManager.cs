@@ -1,0 +1,182 @@
+using AppAdvisory.VSRATE;
+using ZenlaRaTools;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class GameManager : MonoBehaviour
+{
+    public TribeData tribeData;
+
+    public UnitPicker unitPicker;
+
+    public OpponentController opponentsController;
+
+    public UIController UICtrl;
+
+    public CameraManager camManager;
+
+    private int MaxPlayerUnit;
+    private int MaxOpponentsUnit;
+
+    static GameManager instance = null;
+    /// <summary>
+    /// Found by a scene search on first access and cached afterwards.
+    /// </summary>
+    public static GameManager Instance
+    {
+        get
+        {
+            if (!instance)
+            {
+                instance = FindObjectOfType<GameManager>();
+            }
+            return instance;
+        }
+    }
+
+
+    private void Awake()
+    {
+        Init();
+    }
+
+    void Subscribe()
+    {
+        EventsManager.OnGameOver += GameOver;
+        EventsManager.OnGoBattle += GoToBattle;
+    }
+    void UnSubscribe()
+    {
+        EventsManager.OnGameOver -= GameOver;
+        EventsManager.OnGoBattle -= GoToBattle;
+    }
+
+    private void OnDisable()
+    {
+        UnSubscribe();
+    }
+
+    void Init()
+    {
+        tribeData.Init();
+
+        unitPicker.Init(tribeData);
+        opponentsController.Init(tribeData);
+
+        // The opponent count is taken at start, before any losses, as the base for the lose
+        // reward.
+        MaxOpponentsUnit = (opponentsController).Units.Count;
+
+        UICtrl.Init();
+        camManager.Init();
+
+        gameOver = false;
+        Subscribe();
+    }
+
+    void GoToBattle()
+    {
+        // The player count is taken when the battle starts, as the base for the win reward.
+        MaxPlayerUnit = unitPicker.ListOfUnits.Count;
+    }
+
+    public bool gameOver = false;
+    void GameOver(bool win)
+    {
+        // Only the first game over is handled; later events are ignored.
+        if (gameOver) return;
+
+        gameOver = true;
+
+        GiveReward(win);
+
+        // The rate prompt shows only on odd mission levels from 7 upward.
+        if (PlayerData.Instance.missionLevel >= 7 && PlayerData.Instance.missionLevel % 2 == 1)
+            RateUsManager.ShowRateUs(true);
+
+        GMHZ_Show.Instance.ShowNow();
+        if (win)
+        {
+            OpenNewLevel();
+            UICtrl.ShowWin();
+        }
+        else
+        {
+            UICtrl.ShowLose();
+        }
+    }
+
+    void GiveReward(bool win)
+    {
+        float countMaxUnits = 0;
+        int countReward = 0;
+
+        if (win)
+        {
+            // This is integer division, so the ratio is 1 only when all units survive and 0
+            // otherwise.
+            countMaxUnits = unitPicker.ListOfUnits.Count / MaxPlayerUnit;
+            int[] arr = new int[] { 150,170,190,210 };
+
+            var step = (int)(arr.Length * countMaxUnits);
+
+            // The modulo wraps the full-ratio index 4 back to 0, for example 4 % 4 = 0 gives 150.
+            countReward = arr[step % arr.Length];            
+        }
+        else
+        {
+            countMaxUnits = opponentsController.Units.Count / MaxOpponentsUnit;
+
+            int[] arr = new int[] { 60, 70, 80, 90 };
+
+            var step = (int)(arr.Length * countMaxUnits);
+
+            countReward = arr[step % arr.Length];            
+        }
+
+        PlayerData.Instance.Gold += countReward;
+
+        UICtrl.SetReward(countReward);
+    }
+
+
+    private static void OpenNewLevel()
+    {
+        var data = PlayerData.Instance;
+        // Unlocks the next level only when the level just won is the highest one reached.
+        if (data.missionLevel == data.higthLevel)
+        {
+            PlayerData.Instance.higthLevel++;
+
+        }
+    }
+
+
+    public void NextLevel()
+    {
+        PlayerData.Instance.missionLevel++;
+        Loading.LoadLevel("Game");
+    }
+
+    public void Restart()
+    {
+        Loading.LoadLevel("Game");
+    }
+
+    public void Menu()
+    {
+        Loading.LoadLevel("Menu");
+    }
+
+
+    public void Pause()
+    {
+
+    }
+
+    public void Play()
+    {
+
+    }
+}

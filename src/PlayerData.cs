@@ -1,0 +1,362 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using System.Collections.Generic;
+using System.IO;
+using System;
+
+
+#if UNITY_EDITOR
+using UnityEditor;
+#endif
+
+public class PlayerData : MonoBehaviour
+{
+    public static PlayerData Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = FindObjectOfType<PlayerData>();
+                instance.Init();
+                DontDestroyOnLoad(instance.gameObject);
+            }
+            return instance;
+        }
+    }
+    static PlayerData instance = null;
+
+    [SerializeField]
+    int gold;
+
+    public int Gold
+    {
+        get
+        {
+            return gold;
+        }
+
+        set
+        {
+            gold = value;
+            OnGoldChange(gold);
+            OnGoldChanged();
+        }
+    }
+
+    public static Action<int> OnGoldChange = gold => { };
+    public static Action OnGoldChanged = () => { };
+
+
+    public int MaxLevels;
+    public int missionLevel;
+    public Tribe OpponentTribe = Tribe.Savages;
+    Dictionary<Tribe, int> HigthLevel;
+    public int higthLevel
+    {
+        get
+        {
+           return HigthLevel[PlayerTribe];
+        }
+
+        set
+        {
+            HigthLevel[PlayerTribe] = value;
+        }
+    }
+    public Tribe PlayerTribe;
+    public UpgradeData upgradeData;
+    public TribeData tribeData;
+    string savePath = "/playerDatav0_1.dat";
+
+	void Awake ()
+    {
+		if(instance == null)
+        {
+            instance = this;
+            Init();
+            DontDestroyOnLoad(gameObject);
+        }
+        else if (instance != this)
+        {
+            Destroy(gameObject);
+        }        
+	}
+
+    public bool HaveCold(int price)
+    {
+        return Gold - price >= 0;
+    }
+
+    #region Saving Loading
+    public void LoadData()
+    {
+        var load = File.Exists(Application.persistentDataPath + savePath);
+
+        if (!load)
+        {
+            LoadDefault();
+            Save();
+        }
+        else
+        {
+            LoadBinaryFile();
+        }
+       
+    }
+
+    void LoadDefault()
+    {
+        gold = Debug.isDebugBuild?115200:  100 ;
+        HigthLevel = new Dictionary<Tribe, int>();
+        foreach (var item in Enum.GetValues(typeof(Tribe)))
+        {
+            HigthLevel.Add((Tribe)item, 1);
+        }
+
+        foreach (var item in tribeData.Tribes)
+        {
+            foreach (var unit in item.Units)
+            {
+                unit.ControllerPrefab.Stats.LevelStas = new Dictionary<Stat, int>();
+                foreach (var type in Enum.GetValues(typeof(Stat)))
+                {
+                    unit.ControllerPrefab.Stats.LevelStas.Add((Stat)type, 0);
+                }
+            }
+        }
+    }
+
+    public void Save()
+    {
+        SaveToBinaryFile();
+    }
+
+    void OnApplicationPause(bool pauseStatus)
+    {
+        if (pauseStatus)
+        {
+            Save();
+        }
+    }
+
+    void OnApplicationFocus(bool focusStatus)
+    {
+        if (!focusStatus)
+        {
+            Save();
+        }
+    }
+
+    void OnApplicationQuit()
+    {
+        Save();
+    }
+
+    void SaveToBinaryFile()
+    {
+        using (var fileStream = System.IO.File.Create(Application.persistentDataPath + savePath))
+        {
+            var writer = new BinaryWriter(fileStream);
+
+            SaveData save = new SaveData()
+            {
+                gold = gold,
+                HigthLevel = HigthLevel,
+                Updgrades = GetUpgrades(),
+            };
+
+            WriteSaveData(writer, save);
+            writer.Flush();
+            fileStream.Close();
+        }
+    }
+
+    static void WriteSaveData(BinaryWriter writer, SaveData save)
+    {
+        writer.Write(save.gold);
+
+        writer.Write(save.HigthLevel == null ? -1 : save.HigthLevel.Count);
+        if (save.HigthLevel != null)
+        {
+            foreach (var level in save.HigthLevel)
+            {
+                writer.Write((int)level.Key);
+                writer.Write(level.Value);
+            }
+        }
+
+        writer.Write(save.Updgrades == null ? -1 : save.Updgrades.Count);
+        if (save.Updgrades != null)
+        {
+            foreach (var tribe in save.Updgrades)
+            {
+                writer.Write((int)tribe.Key);
+                writer.Write(tribe.Value == null ? -1 : tribe.Value.Count);
+                if (tribe.Value == null)
+                    continue;
+                foreach (var unit in tribe.Value)
+                {
+                    writer.Write(unit.Key);
+                    writer.Write(unit.Value == null ? -1 : unit.Value.Count);
+                    if (unit.Value == null)
+                        continue;
+                    foreach (var stat in unit.Value)
+                    {
+                        writer.Write((int)stat.Key);
+                        writer.Write(stat.Value);
+                    }
+                }
+            }
+        }
+    }
+
+    static SaveData ReadSaveData(BinaryReader reader)
+    {
+        SaveData save = new SaveData();
+        save.gold = reader.ReadInt32();
+
+        int levelCount = reader.ReadInt32();
+        if (levelCount >= 0)
+        {
+            save.HigthLevel = new Dictionary<Tribe, int>();
+            for (int i = 0; i < levelCount; i++)
+            {
+                Tribe tribe = (Tribe)reader.ReadInt32();
+                int level = reader.ReadInt32();
+                save.HigthLevel[tribe] = level;
+            }
+        }
+
+        int tribeCount = reader.ReadInt32();
+        if (tribeCount >= 0)
+        {
+            save.Updgrades = new Dictionary<Tribe, Dictionary<int, Dictionary<Stat, int>>>();
+            for (int i = 0; i < tribeCount; i++)
+            {
+                Tribe tribe = (Tribe)reader.ReadInt32();
+                int unitCount = reader.ReadInt32();
+                Dictionary<int, Dictionary<Stat, int>> units = null;
+                if (unitCount >= 0)
+                {
+                    units = new Dictionary<int, Dictionary<Stat, int>>();
+                    for (int j = 0; j < unitCount; j++)
+                    {
+                        int unitId = reader.ReadInt32();
+                        int statCount = reader.ReadInt32();
+                        Dictionary<Stat, int> stats = null;
+                        if (statCount >= 0)
+                        {
+                            stats = new Dictionary<Stat, int>();
+                            for (int k = 0; k < statCount; k++)
+                            {
+                                Stat stat = (Stat)reader.ReadInt32();
+                                int value = reader.ReadInt32();
+                                stats[stat] = value;
+                            }
+                        }
+                        units[unitId] = stats;
+                    }
+                }
+                save.Updgrades[tribe] = units;
+            }
+        }
+
+        return save;
+    }
+
+
+    Dictionary<Tribe, Dictionary<int, Dictionary<Stat,int>>> GetUpgrades()
+    {
+        var tribedata = new Dictionary<Tribe, Dictionary<int, Dictionary<Stat, int>>>();
+
+        for (int j = 0; j < tribeData.Tribes.Count; j++)
+        {
+            TribeData.UnitsOfTribe item = tribeData.Tribes[j];
+            tribedata.Add(item.tribe, new Dictionary<int, Dictionary<Stat, int>>());
+            for (int i = 0; i < item.Units.Count; i++)
+            {
+                UnitData unit = item.Units[i];
+                tribedata[item.tribe].Add(unit.IDType, unit.ControllerPrefab.Stats.LevelStas);
+            }
+        }
+        return tribedata;
+
+    }
+
+
+    void SetUpgrades(Dictionary<Tribe, Dictionary<int,Dictionary< Stat,int>>> Updgrades)
+    {
+        int i = 0; int j;
+        
+        foreach (var keytribes in Updgrades)
+        {  
+            var listTribes = tribeData[keytribes.Key];
+            j = 0;
+            foreach (var unit in keytribes.Value)
+            {
+                listTribes.Find((u) => u.IDType.Equals(unit.Key)).ControllerPrefab.Stats.LevelStas = unit.Value;
+                j++;
+            }
+            i++;
+        }
+    }
+
+    [Serializable]
+    public class SaveData
+    {
+        public int gold;
+        public Dictionary<Tribe, int> HigthLevel;
+        public Dictionary<Tribe, Dictionary<int, Dictionary<Stat, int>>> Updgrades;
+    }
+
+    void LoadBinaryFile()
+    {
+        if (File.Exists(Application.persistentDataPath + savePath))
+        {
+            using (var fileStream = System.IO.File.Open(Application.persistentDataPath + savePath, FileMode.Open))
+            {
+                var reader = new BinaryReader(fileStream);
+
+                SaveData save = ReadSaveData(reader);
+                Gold = save.gold;
+                HigthLevel = save.HigthLevel;
+                SetUpgrades(save.Updgrades);
+
+                fileStream.Close();
+            }
+        }
+        else
+        {
+            SaveToBinaryFile();
+        }
+    }
+
+    #endregion Saving Loading
+
+
+    void Init()
+    {
+        HigthLevel = new Dictionary<Tribe, int>();
+        HigthLevel.Add(Tribe.Norsemen, 1);
+        HigthLevel.Add(Tribe.Savages, 1);
+        HigthLevel.Add(Tribe.Legion, 1);
+        tribeData.Init();
+        LoadData();
+    }
+
+    public void Clear()
+    {
+        System.IO.File.Delete(Application.persistentDataPath + savePath);
+    }
+
+    [Header("Test")]
+    public int GoldFromAdd = 100;
+
+    [ContextMenu("Add Gold")]
+    public void AddGold()
+    {
+        Gold+= GoldFromAdd;
+    }
+
+}
