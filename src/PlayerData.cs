@@ -345,6 +345,7 @@ public class PlayerData : MonoBehaviour
         LoadData();
     }
 
+    [ContextMenu("Clear")]
     public void Clear()
     {
         System.IO.File.Delete(Application.persistentDataPath + savePath);

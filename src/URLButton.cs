@@ -9,9 +9,9 @@ public class URLButton : MonoBehaviour
     }
     private void SetCompanyName()
     {
-        // The bundle identifier's first 15 characters select the publisher name. Substring throws
-        // if the identifier is shorter. Without a match, companyName keeps its previous value.
-        switch (bundle.Substring(0, 15))
+        // The bundle identifier's "com.<name>" part selects the publisher name. Substring throws
+        // if the identifier has no dot after it. Without a match, companyName keeps its previous value.
+        switch (bundle.Substring(0, bundle.IndexOf('.', 4)))
         {
             case "com.evrotro":
                 companyName = "Northwind+Apps";

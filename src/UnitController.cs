@@ -108,9 +108,9 @@ public class UnitController : MonoBehaviour {
 	Transform IsMinDistance (Transform trans, List<Transform> points)
 	{
 		Transform target = null;
-		// Distances are used as dictionary keys, so two enemies at exactly the same distance would
-		// throw a duplicate-key exception.
-		Dictionary<float, Transform> dictionary = points.ToDictionary (p => Vector3.Distance (p.position, trans.position));
+		// Distances are used as dictionary keys; enemies at exactly the same distance share one key,
+		// and the first of them is kept.
+		Dictionary<float, Transform> dictionary = points.GroupBy (p => Vector3.Distance (p.position, trans.position)).ToDictionary (g => g.Key, g => g.First ());
 		float MinDis = Mathf.Min (dictionary.Keys.ToArray ());
 		if (dictionary.Count > 0) {
 			if (dictionary.ContainsKey (MinDis))

@@ -1,0 +1,9 @@
+public enum MenuScreen
+{
+    StartScreen,
+    ChooseTribeScreen,
+    ChooseMenuScreen,
+    ChooseOpponentScreen,
+    ChooseLevelScreen,
+    UpgradesScreen
+}

@@ -1,0 +1,8 @@
+public enum Stat
+{
+    Health,
+    Damage,
+    Crit,
+    Armor,
+    Regeneration
+}

@@ -1,0 +1,6 @@
+public enum Tribe
+{
+    Savages,
+    Norsemen,
+    Legion
+}

@@ -1,0 +1,9 @@
+// Stand-in for the text package's TextAlignmentOptions.
+namespace TMPro
+{
+    public enum TextAlignmentOptions
+    {
+        TopLeft,
+        Center
+    }
+}

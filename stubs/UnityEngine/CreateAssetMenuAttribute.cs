@@ -1,0 +1,12 @@
+// Stand-in for the engine's CreateAssetMenu attribute: the editor's asset menu entry.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public class CreateAssetMenuAttribute : Attribute
+    {
+        public string menuName { get; set; }
+        public int order { get; set; }
+    }
+}

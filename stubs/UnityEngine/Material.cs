@@ -1,0 +1,7 @@
+// Stand-in for the engine's Material.
+namespace UnityEngine
+{
+    public class Material : Object
+    {
+    }
+}

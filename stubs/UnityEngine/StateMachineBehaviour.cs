@@ -1,0 +1,7 @@
+// Stand-in for the engine's StateMachineBehaviour.
+namespace UnityEngine
+{
+    public class StateMachineBehaviour : ScriptableObject
+    {
+    }
+}
