@@ -97,7 +97,7 @@ public class Assets
     {
         LevelInfo info = new LevelInfo();
         for (int i = 0; i <= level; i++)
-            info.Units[2 + i % 4 + i / 4 * 8] = firstId + 1 + (level + i) / 4 % 4;
+            info.Units[2 + i % 4 + i / 4 * 8] = firstId + 1 + Math.Min(3, (level + i) / 4);
         return info;
     }
 

@@ -30,6 +30,7 @@ public class Player
         SceneManager.AddScene("Game", () => GameScene.Build(Assets, args.Contains("UseRandom")));
         SceneManager.AddScene("Benchmark", () => BenchmarkScene.Build(Assets, numbers.FirstOrDefault(), numbers.Length > 1 ? numbers[1] : 12));
         SceneManager.LoadScene(args.Length > 0 ? args[0] : "Menu");
+        Engine.Frame();
     }
 
     /// <summary>
