@@ -194,6 +194,7 @@ public class GameTests
             Assert.Contains("[Start]", world.Do("click Back", "wait 0.2", "show"));
             world.ToBattle("Savages", "Legion");
             world.Do("click Spearman", "tap Cell 4", "click Go to battle", "wait 40", "click Menu", "wait 0.2");
+            Assert.Equal(220, PlayerData.Instance.Gold);
             Assert.NotNull(Object.FindObjectOfType<MenuManager>());
         }
     }
@@ -246,10 +247,10 @@ public class GameTests
             string saved = world.Do("click Chief", "tap Cell 9", "menu Player Grid AddLevel");
             Assert.Contains("AborigensLevelData level 11: cell 9=4", saved);
             Assert.Contains("BarbariansLevelData level 1: cell 3=9", world.Do("menu BarbariansLevelData ConvertToRamans"));
-            LevelData romans = PlayerData.Instance.tribeData == null ? null : world.Player.Assets.Levels[2];
+            LevelData romans = world.Player.Assets.Levels[(int)Tribe.Legion];
             var before = romans.levels.ToList();
             world.Do("menu RomansLevelData ShuffleLevels");
-            Assert.Equal(before.OrderBy(l => l.GetHashCode()), romans.levels.OrderBy(l => l.GetHashCode()));
+            Assert.True(before.ToHashSet().SetEquals(romans.levels));
             Assert.NotEqual(before, romans.levels);
             PlayerData.Instance.tribeData.Tribes[0].Units[0].IDType = 40;
             Assert.Contains("Savages: Spearman 1, Hunter 2", world.Do("menu TribeData InitID"));
