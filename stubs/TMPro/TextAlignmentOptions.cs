@@ -3,7 +3,6 @@ namespace TMPro
 {
     public enum TextAlignmentOptions
     {
-        TopLeft,
         Center
     }
 }

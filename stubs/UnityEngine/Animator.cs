@@ -1,5 +1,6 @@
 // Stand-in for the engine's Animator. The player gives a state its clip's length and event function names;
-// the events are sent to the GameObject when the clip's length has passed after Play.
+// the events are sent to the GameObject when the clip's length has passed after Play. There is no animator
+// controller here, so a trigger changes nothing.
 using System;
 using System.Collections.Generic;
 
@@ -8,32 +9,32 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, Tuple<float, string[]>> clips = new Dictionary<string, Tuple<float, string[]>>();
-        float eventTime = -1;
+        string[] events;
+        float eventTime;
 
-        public string state { get; private set; }
-
-        public void AddClip(string stateName, float length, params string[] events)
+        public void AddClip(string stateName, float length, params string[] clipEvents)
         {
-            clips[stateName] = Tuple.Create(length, events);
+            clips[stateName] = Tuple.Create(length, clipEvents);
         }
 
         public void Play(string stateName)
         {
-            state = stateName;
-            eventTime = clips.ContainsKey(stateName) ? Time.time + clips[stateName].Item1 : -1;
+            Tuple<float, string[]> clip;
+            events = clips.TryGetValue(stateName, out clip) ? clip.Item2 : null;
+            eventTime = Time.time + (clip == null ? 0 : clip.Item1);
         }
 
         public void SetTrigger(string name)
         {
-            state = name;
         }
 
         internal void Events()
         {
-            if (eventTime < 0 || Time.time < eventTime - 0.001f)
+            if (events == null || Time.time < eventTime - 0.001f)
                 return;
-            eventTime = -1;
-            foreach (string message in clips[state].Item2)
+            string[] due = events;
+            events = null;
+            foreach (string message in due)
                 Engine.SendMessage(gameObject, message);
         }
     }

@@ -148,7 +148,7 @@ namespace UnityEngine
         }
 
         // Calls a message by name, at any access level; an exception is printed and the loop goes on, as in the engine.
-        public static bool Send(object target, string message, params object[] args)
+        internal static void Send(object target, string message, params object[] args)
         {
             string key = target.GetType().FullName + "." + message;
             MethodInfo method;
@@ -160,7 +160,7 @@ namespace UnityEngine
                 methods[key] = method;
             }
             if (method == null)
-                return false;
+                return;
             try
             {
                 method.Invoke(target, args);
@@ -169,7 +169,6 @@ namespace UnityEngine
             {
                 Console.WriteLine("Exception in {0}.{1}: {2}", target.GetType().Name, message, e.InnerException);
             }
-            return true;
         }
 
         public static void SendMessage(GameObject go, string message)
