@@ -106,7 +106,7 @@ public class GameTests
             world.Do("click Jarl", "tap Cell 4", "click Go to battle");
             UnitController jarl = Units(Tribe.Norsemen).Single(), spearman = Units(Tribe.Savages).Single();
             Assert.Equal(spearman, jarl.Target);
-            Assert.DoesNotContain("Cell", world.Do("show"));
+            Assert.Empty(Object.FindObjectsOfType<Cell>());
             world.Do("wait 1");
             Assert.Equal(100, spearman.HP);
             Assert.True(Vector3.Distance(jarl.transform.position, spearman.transform.position) < 1.5f);
