@@ -59,21 +59,18 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Clone(original, null);
+            return (T)Clone(original, null, null, Quaternion.identity);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            T clone = (T)Clone(original, parent);
-            Transform t = clone is GameObject ? ((GameObject)(Object)clone).transform : ((Component)(Object)clone).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return clone;
+            return (T)Clone(original, parent, position, rotation);
         }
 
         // Clones the whole hierarchy of the original: fields copied, references into it mapped to the clones,
-        // lists and arrays copied, events emptied (listeners added at run time are not serialized).
-        static Object Clone(Object original, Transform parent)
+        // lists and arrays copied, events emptied (listeners added at run time are not serialized). The clone is
+        // placed before its Awake, as in the engine.
+        static Object Clone(Object original, Transform parent, Vector3? position, Quaternion rotation)
         {
             GameObject root = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
@@ -90,6 +87,11 @@ namespace UnityEngine
                 }
                 if (pair.Key is Behaviour)
                     ((Behaviour)pair.Value).enabled = ((Behaviour)pair.Key).enabled;
+            }
+            if (position != null)
+            {
+                copy.transform.position = position.Value;
+                copy.transform.rotation = rotation;
             }
             copy.transform.SetParent(parent);
             if (parent == null)
