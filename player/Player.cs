@@ -69,6 +69,9 @@ public class Player
                 break;
             case "pinch":
                 float half = float.Parse(rest, CultureInfo.InvariantCulture) / 2;
+                // The two fingers touch down for a frame before they move.
+                Input.touches = new[] { new Touch { position = new Vector2(300, 500) }, new Touch { position = new Vector2(700, 500) } };
+                Engine.Frame();
                 Input.touches = new[]
                 {
                     new Touch { position = new Vector2(300 - half, 500), deltaPosition = new Vector2(-half, 0) },

@@ -130,6 +130,10 @@ public class CameraOrbit : MonoBehaviour
                 }
 
             }
+            else
+            {
+                isFirstTap = true;
+            }
 
             // The zoom is clamped every frame, even without input, so it stays between minDist and
             // maxDist.

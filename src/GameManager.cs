@@ -114,25 +114,24 @@ public class GameManager : MonoBehaviour
 
         if (win)
         {
-            // This is integer division, so the ratio is 1 only when all units survive and 0
-            // otherwise.
-            countMaxUnits = unitPicker.ListOfUnits.Count / MaxPlayerUnit;
+            // The share of units that survive, for example 1 of 2 gives 0.5.
+            countMaxUnits = (float)unitPicker.ListOfUnits.Count / MaxPlayerUnit;
             int[] arr = new int[] { 150,170,190,210 };
 
             var step = (int)(arr.Length * countMaxUnits);
 
-            // The modulo wraps the full-ratio index 4 back to 0, for example 4 % 4 = 0 gives 150.
-            countReward = arr[step % arr.Length];            
+            // The full-ratio index 4 is held at the last reward, for example 4 gives 210.
+            countReward = arr[Mathf.Min(step, arr.Length - 1)];            
         }
         else
         {
-            countMaxUnits = opponentsController.Units.Count / MaxOpponentsUnit;
+            countMaxUnits = (float)opponentsController.Units.Count / MaxOpponentsUnit;
 
             int[] arr = new int[] { 60, 70, 80, 90 };
 
             var step = (int)(arr.Length * countMaxUnits);
 
-            countReward = arr[step % arr.Length];            
+            countReward = arr[Mathf.Min(step, arr.Length - 1)];            
         }
 
         PlayerData.Instance.Gold += countReward;

@@ -23,7 +23,7 @@ public class SoundController : MonoBehaviour {
 
 	public AudioClip[] DeathClips, HitClips;
 
-	void Awake ()
+	void OnEnable ()
 	{
 		Subscribe ();
 	}

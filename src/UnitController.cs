@@ -135,6 +135,11 @@ public class UnitController : MonoBehaviour {
 
 	void FixedUpdate ()
 	{
+		// A target that another unit has killed is dropped for the nearest living enemy.
+		if (Target && Target.isDead) {
+			Target = null;
+			FindTraget ();
+		}
 		if (isDead || !Target)
 			return;
 		if (Target) {

@@ -42,7 +42,7 @@ public class UnitInfo
         return s;
     }
 
-    private void InitLevelStas()
+    public void InitLevelStas()
     {
         LevelStas = new Dictionary<Stat, int>();
 

@@ -77,8 +77,8 @@ public class UnitPicker : MonoBehaviour
 
 
 		// Each pass draws a new random unit type. Placement stops at the first draw that costs
-		// more than the points left.
-		while (CurentPoints - UnitChosen.ControllerPrefab.Stats.Price >= 0) {
+		// more than the points left, or when no cell is free.
+		while (CurentPoints - UnitChosen.ControllerPrefab.Stats.Price >= 0 && cells.Any (cell => cell.isFree)) {
 			Cell cell = cells [UnityEngine.Random.Range (0, cells.Length)];
 			if (cell.isFree) {
                 // Cell.InstatuateUnit reads the selected unit and its type, so both are set before

@@ -15,6 +15,8 @@ public class UpgradeParameter : MonoBehaviour
     {
         stat = takedStat;
         unitInfo = TakedUnitInfo;
+        if (unitInfo.LevelStas == null)
+            unitInfo.InitLevelStas();
         Name.text = stat == Stat.Crit ? "Crit  Chance" : stat.ToString();
         // Removing before adding keeps exactly one handler on the static event when Init runs
         // again on reuse.
@@ -54,7 +56,7 @@ public class UpgradeParameter : MonoBehaviour
         bool isPercent = (stat == Stat.Crit || stat == Stat.Armor);
         if (BuyButton)
         {
-            BuyButton.gameObject.SetActive((unitInfo.LevelStas[stat] <= PlayerData.Instance.upgradeData.MaxUpgradeLevel));
+            BuyButton.gameObject.SetActive((unitInfo.LevelStas[stat] < PlayerData.Instance.upgradeData.MaxUpgradeLevel));
         }
         if (Value)
         {

@@ -7,7 +7,7 @@ public class UpgradeTribe : GameScreen
     public Transform Content;
     public List<UpgradePanel> Panels;
     /// <summary>
-    /// Panels are built once, for the tribe selected when Init runs, in tribeData order. InitPanels
+    /// Panels are built for the tribe selected when Init runs, in tribeData order. InitPanels
     /// matches panels to units by that same index.
     /// </summary>
     public override void Init()  
@@ -24,11 +24,16 @@ public class UpgradeTribe : GameScreen
         }
     }
     /// <summary>
-    /// This refreshes existing panels by index. The current tribe must not list more units than
-    /// panels were created in Init.
+    /// This refreshes existing panels by index. They are built again first when the current tribe
+    /// lists another number of units than there are panels.
     /// </summary>
     void InitPanels()
     {
+        if (Panels.Count != PlayerData.Instance.tribeData[PlayerData.Instance.PlayerTribe].Count)
+        {
+            Panels.ForEach(panel => Destroy(panel.gameObject));
+            Init();
+        }
         int i = 0;
         foreach (UnitData data in PlayerData.Instance.tribeData[PlayerData.Instance.PlayerTribe])
         {

@@ -131,6 +131,18 @@ public class GameTests
     }
 
     [Fact]
+    public void AnEnemyKilledByOneUnitIsNotHitAgainByAnother()
+    {
+        using (var world = new World())
+        {
+            world.ToBattle("Norsemen", "Savages");
+            string battle = world.Do("click Jarl", "tap Cell 3", "tap Cell 5", "click Go to battle", "wait 20");
+            Assert.Single(battle.Split('\n'), line => line == "Music plays Win");
+            Assert.All(Units(Tribe.Norsemen), jarl => Assert.Null(jarl.Target));
+        }
+    }
+
+    [Fact]
     public void ACritTakesHalfTheTargetsHealth()
     {
         using (var world = new World())
@@ -149,10 +161,10 @@ public class GameTests
         {
             world.ToBattle("Norsemen", "Savages");
             string won = world.Do("click Jarl", "tap Cell 4", "click Go to battle", "wait 20", "show");
-            Assert.Contains("You win  150", won);
+            Assert.Contains("You win  210", won);
             Assert.Contains("Interstitial ad shown", won);
             Assert.DoesNotContain("Rate us prompt", won);
-            Assert.Equal(250, PlayerData.Instance.Gold);
+            Assert.Equal(310, PlayerData.Instance.Gold);
             Assert.Equal(2, PlayerData.Instance.higthLevel);
             world.Do("click Next level", "wait 0.2");
             Assert.Equal(2, PlayerData.Instance.missionLevel);
@@ -186,15 +198,15 @@ public class GameTests
             PlayerData.Instance.higthLevel = 2;
             world.ToMissions("Savages", "Legion");
             string lost = world.Do("click Mission 2", "wait 3.4", "click Spearman", "tap Cell 4", "click Go to battle", "wait 40", "show");
-            Assert.Contains("You lose  60  [Restart]  [Menu]", lost);
-            Assert.Equal(160, PlayerData.Instance.Gold);
+            Assert.Contains("You lose  90  [Restart]  [Menu]", lost);
+            Assert.Equal(190, PlayerData.Instance.Gold);
             Assert.Equal(2, PlayerData.Instance.higthLevel);
             world.Do("click Restart", "wait 0.2");
             Assert.Equal(2, Units(Tribe.Legion).Length);
             Assert.Contains("[Start]", world.Do("click Back", "wait 0.2", "show"));
             world.ToBattle("Savages", "Legion");
             world.Do("click Spearman", "tap Cell 4", "click Go to battle", "wait 40", "click Menu", "wait 0.2");
-            Assert.Equal(220, PlayerData.Instance.Gold);
+            Assert.Equal(280, PlayerData.Instance.Gold);
             Assert.NotNull(Object.FindObjectOfType<MenuManager>());
         }
     }

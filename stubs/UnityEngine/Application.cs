@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public static class Application
     {
-        static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "tribe-battle");
+        static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "tribe-battle");
 
         public static string persistentDataPath
         {

@@ -14,5 +14,10 @@ namespace UnityEngine
         {
             return values.Length == 0 ? 0 : values.Min();
         }
+
+        public static int Min(int a, int b)
+        {
+            return a < b ? a : b;
+        }
     }
 }
