@@ -154,7 +154,8 @@ public class GameManager : MonoBehaviour
 
     public void NextLevel()
     {
-        PlayerData.Instance.missionLevel++;
+        // After the last mission, MaxLevels, that mission is played again.
+        PlayerData.Instance.missionLevel = Mathf.Min(PlayerData.Instance.missionLevel + 1, PlayerData.Instance.MaxLevels);
         Loading.LoadLevel("Game");
     }
 

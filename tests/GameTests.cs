@@ -173,6 +173,23 @@ public class GameTests
     }
 
     [Fact]
+    public void NextLevelAfterTheLastMissionPlaysItAgain()
+    {
+        using (var world = new World())
+        {
+            PlayerData.Instance.PlayerTribe = Tribe.Norsemen;
+            PlayerData.Instance.higthLevel = 10;
+            world.ToMissions("Norsemen", "Savages");
+            UnitInfo jarl = PlayerData.Instance.tribeData[Tribe.Norsemen][3].ControllerPrefab.Stats;
+            jarl.LevelStas[Stat.Health] = jarl.LevelStas[Stat.Damage] = 200;
+            Assert.Contains("You Win", world.Do("click Mission 10", "wait 3.4", "click Jarl", "tap Cell 4", "tap Cell 5", "click Go to battle", "wait 60"));
+            world.Do("click Next level", "wait 3.4");
+            Assert.Equal(10, PlayerData.Instance.missionLevel);
+            Assert.Equal(10, Units(Tribe.Savages).Length);
+        }
+    }
+
+    [Fact]
     public void AWinBelowTheHighestOpensNoMissionAndOddMissionsFromSevenAskForARating()
     {
         using (var world = new World())
