@@ -118,10 +118,10 @@ public class PlayerData : MonoBehaviour
         {
             foreach (var unit in item.Units)
             {
-                unit.ControllerPrefab.Stats.LevelStas = new Dictionary<Stat, int>();
+                unit.ControllerPrefab.Stats.LevelStats = new Dictionary<Stat, int>();
                 foreach (var type in Enum.GetValues(typeof(Stat)))
                 {
-                    unit.ControllerPrefab.Stats.LevelStas.Add((Stat)type, 0);
+                    unit.ControllerPrefab.Stats.LevelStats.Add((Stat)type, 0);
                 }
             }
         }
@@ -277,7 +277,7 @@ public class PlayerData : MonoBehaviour
             for (int i = 0; i < item.Units.Count; i++)
             {
                 UnitData unit = item.Units[i];
-                tribedata[item.tribe].Add(unit.IDType, unit.ControllerPrefab.Stats.LevelStas);
+                tribedata[item.tribe].Add(unit.IDType, unit.ControllerPrefab.Stats.LevelStats);
             }
         }
         return tribedata;
@@ -295,7 +295,7 @@ public class PlayerData : MonoBehaviour
             j = 0;
             foreach (var unit in keytribes.Value)
             {
-                listTribes.Find((u) => u.IDType.Equals(unit.Key)).ControllerPrefab.Stats.LevelStas = unit.Value;
+                listTribes.Find((u) => u.IDType.Equals(unit.Key)).ControllerPrefab.Stats.LevelStats = unit.Value;
                 j++;
             }
             i++;

@@ -44,10 +44,10 @@ public class UnitController : MonoBehaviour {
 	public float HP;
 
 	[ContextMenu ("Print Levele Stats")]
-	public void PrintLeveleStats ()
+	public void PrintLevelStats ()
 	{
 		string stats = string.Empty;
-		foreach (KeyValuePair<Stat,int> stat in Stats.LevelStas) {
+		foreach (KeyValuePair<Stat,int> stat in Stats.LevelStats) {
 			stats += string.Format ("[{0}]:={1}\n", stat.Key, stat.Value);
 		}
 		Debug.Log (stats);
@@ -56,7 +56,7 @@ public class UnitController : MonoBehaviour {
 	public void GoToBattle ()
 	{
 		agent.enabled = true;
-		FindTraget ();
+		FindTarget ();
 	}
 
 	public void Init ()
@@ -93,19 +93,19 @@ public class UnitController : MonoBehaviour {
 	}
 
 
-	void FindTraget ()
+	void FindTarget ()
 	{
 		List<Transform> points = FindObjectsOfType<UnitController> ().ToList ()
 			.FindAll (unit => unit.MyTribe != MyTribe && !unit.isDead)
 			.Select (unit => unit.transform).ToList ();
 		if (points.Count > 0) {
-			Target = IsMinDistance (transform, points).GetComponent<UnitController> ();
+			Target = FindNearest (transform, points).GetComponent<UnitController> ();
 		}
 		if (Target == null)
 			Idle ();
 	}
 
-	Transform IsMinDistance (Transform trans, List<Transform> points)
+	Transform FindNearest (Transform trans, List<Transform> points)
 	{
 		Transform target = null;
 		// Distances are used as dictionary keys; enemies at exactly the same distance share one key,
@@ -138,7 +138,7 @@ public class UnitController : MonoBehaviour {
 		// A target that another unit has killed is dropped for the nearest living enemy.
 		if (Target && Target.isDead) {
 			Target = null;
-			FindTraget ();
+			FindTarget ();
 		}
 		if (isDead || !Target)
 			return;
@@ -151,7 +151,7 @@ public class UnitController : MonoBehaviour {
 		if (DistanceToTarget > AttackDistance) {
 			Move ();
 		} else {
-			TakeAttck ();
+			AttackTarget ();
 		}
 		// The agent stops at AttackDistance times DistanceFactor, for example 1.5 × 1 = 1.5.
 		agent.stoppingDistance = AttackDistance * DistanceFactor;
@@ -159,7 +159,7 @@ public class UnitController : MonoBehaviour {
 
 	float AttackTimer;
 
-	public void TakeAttck ()
+	public void AttackTarget ()
 	{
 		AttackTimer += Time.fixedDeltaTime;
 		// The timer accumulates while in range and fires once it passes 1.5 seconds, then resets.
@@ -167,7 +167,7 @@ public class UnitController : MonoBehaviour {
 			AttackTimer = 0;
 			float damageRate = Stats [Stat.Damage];
 			Debug.LogFormat ("Crit Chance {0} {1} Level {2}", Stats [Stat.Crit], name,
-				Stats.LevelStas [Stat.Crit]);
+				Stats.LevelStats [Stat.Crit]);
 			// Crit is a probability between 0 and 1. A crit deals half of the target's current HP
 			// instead of normal damage.
 			if (UnityEngine.Random.value > Stats [Stat.Crit]) {
@@ -187,7 +187,7 @@ public class UnitController : MonoBehaviour {
 				if (Target.isDead) {
 
 					Target = null;
-					FindTraget ();
+					FindTarget ();
 
 				}
 			}

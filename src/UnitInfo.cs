@@ -8,7 +8,7 @@ public class UnitInfo
 
 	public List<ParameterValue> Parameters;
 
-    [SerializeField] public Dictionary<Stat, int> LevelStas = null;
+    [SerializeField] public Dictionary<Stat, int> LevelStats = null;
 
 	/// <summary>
 	/// Value is the base parameter plus upgrade step times level, for example 10 + 2 * 3 = 16.
@@ -18,37 +18,37 @@ public class UnitInfo
 		get
 		{
             // Every stat is set to level 0 on first use, so a lookup never misses a key.
-            if (LevelStas == null)
-                InitLevelStas();
+            if (LevelStats == null)
+                InitLevelStats();
 
 			// Throws if the stat is missing from Parameters, since Find then returns null.
 			return Parameters.Find(st => st.StatsParameter.Equals(stat)).Value +
-				PlayerData.Instance.upgradeData.GetStep(stat) * LevelStas[stat];
+				PlayerData.Instance.upgradeData.GetStep(stat) * LevelStats[stat];
 		}
     }
 
     public override string ToString()
     {
-        if (LevelStas == null)
-            InitLevelStas();
+        if (LevelStats == null)
+            InitLevelStats();
 
         string s = string.Empty;
         foreach (var param in Parameters)
         {
             s += $"[{param.StatsParameter}]" +
                 $" := {param.Value} + {PlayerData.Instance.upgradeData.GetStep(param.StatsParameter)}" +
-                $" * {LevelStas[param.StatsParameter]} == {this[param.StatsParameter]} \n";
+                $" * {LevelStats[param.StatsParameter]} == {this[param.StatsParameter]} \n";
         }
         return s;
     }
 
-    public void InitLevelStas()
+    public void InitLevelStats()
     {
-        LevelStas = new Dictionary<Stat, int>();
+        LevelStats = new Dictionary<Stat, int>();
 
         foreach (Stat stat in System.Enum.GetValues(typeof(Stat)))
         {
-            LevelStas.Add(stat, 0);
+            LevelStats.Add(stat, 0);
         }
     }
 }

@@ -15,8 +15,8 @@ public class UpgradeParameter : MonoBehaviour
     {
         stat = takedStat;
         unitInfo = TakedUnitInfo;
-        if (unitInfo.LevelStas == null)
-            unitInfo.InitLevelStas();
+        if (unitInfo.LevelStats == null)
+            unitInfo.InitLevelStats();
         Name.text = stat == Stat.Crit ? "Crit  Chance" : stat.ToString();
         // Removing before adding keeps exactly one handler on the static event when Init runs
         // again on reuse.
@@ -31,9 +31,9 @@ public class UpgradeParameter : MonoBehaviour
                 // The price is taken before the level increments, so the player pays for the
                 // current level. For example, StratPrice 100, PriceStep 50 and level 3 give 100 +
                 // 3 * 50 = 250.
-                int currentPrice = PlayerData.Instance.upgradeData.StratPrice + unitInfo.LevelStas[stat] * PlayerData.Instance.upgradeData.PriceStep;
+                int currentPrice = PlayerData.Instance.upgradeData.StratPrice + unitInfo.LevelStats[stat] * PlayerData.Instance.upgradeData.PriceStep;
                 PlayerData.Instance.Gold -= currentPrice;
-                unitInfo.LevelStas[stat]++;
+                unitInfo.LevelStats[stat]++;
                 EventsManager.OnTap.Invoke();
                 UpdateValues();
             });
@@ -56,7 +56,7 @@ public class UpgradeParameter : MonoBehaviour
         bool isPercent = (stat == Stat.Crit || stat == Stat.Armor);
         if (BuyButton)
         {
-            BuyButton.gameObject.SetActive((unitInfo.LevelStas[stat] < PlayerData.Instance.upgradeData.MaxUpgradeLevel));
+            BuyButton.gameObject.SetActive((unitInfo.LevelStats[stat] < PlayerData.Instance.upgradeData.MaxUpgradeLevel));
         }
         if (Value)
         {
@@ -78,7 +78,7 @@ public class UpgradeParameter : MonoBehaviour
         }
         if (Price)
         {
-            int currentPrice = PlayerData.Instance.upgradeData.StratPrice + unitInfo.LevelStas[stat] * PlayerData.Instance.upgradeData.PriceStep;
+            int currentPrice = PlayerData.Instance.upgradeData.StratPrice + unitInfo.LevelStats[stat] * PlayerData.Instance.upgradeData.PriceStep;
             BuyButton.interactable = PlayerData.Instance.HaveCold(currentPrice);
             BuyButton.interactable = PlayerData.Instance.HaveCold(currentPrice);
             Price.text = string.Format("{0}", currentPrice);

@@ -181,7 +181,7 @@ public class GameTests
             PlayerData.Instance.higthLevel = 10;
             world.ToMissions("Norsemen", "Savages");
             UnitInfo jarl = PlayerData.Instance.tribeData[Tribe.Norsemen][3].ControllerPrefab.Stats;
-            jarl.LevelStas[Stat.Health] = jarl.LevelStas[Stat.Damage] = 200;
+            jarl.LevelStats[Stat.Health] = jarl.LevelStats[Stat.Damage] = 200;
             Assert.Contains("You Win", world.Do("click Mission 10", "wait 3.4", "click Jarl", "tap Cell 4", "tap Cell 5", "click Go to battle", "wait 60"));
             world.Do("click Next level", "wait 3.4");
             Assert.Equal(10, PlayerData.Instance.missionLevel);
@@ -198,7 +198,7 @@ public class GameTests
             PlayerData.Instance.higthLevel = 9;
             world.ToMissions("Norsemen", "Savages");
             UnitInfo jarl = PlayerData.Instance.tribeData[Tribe.Norsemen][3].ControllerPrefab.Stats;
-            jarl.LevelStas[Stat.Health] = jarl.LevelStas[Stat.Damage] = 200;
+            jarl.LevelStats[Stat.Health] = jarl.LevelStats[Stat.Damage] = 200;
             string won = world.Do("click Mission 7", "wait 3.4", "click Jarl", "tap Cell 4", "tap Cell 5", "click Go to battle", "wait 40");
             Assert.Contains("You Win", won);
             Assert.Contains("Rate us prompt shown", won);

@@ -106,7 +106,7 @@ public class MenuTests
             Assert.Contains("Health  100  +10  20  [Buy]", world.Do("show"));
             string bought = world.Do("click Buy", "click Buy", "click Buy", "show");
             Assert.Equal(25, PlayerData.Instance.Gold);
-            Assert.Equal(3, PlayerData.Instance.tribeData[Tribe.Legion][0].ControllerPrefab.Stats.LevelStas[Stat.Health]);
+            Assert.Equal(3, PlayerData.Instance.tribeData[Tribe.Legion][0].ControllerPrefab.Stats.LevelStats[Stat.Health]);
             Assert.Contains("Health  130  +10  35  [Buy] (cannot be pressed)", bought);
             Assert.Contains("Buy cannot be pressed", world.Do("click Buy"));
             Assert.Equal(25, PlayerData.Instance.Gold);
@@ -141,7 +141,7 @@ public class MenuTests
             {
                 PlayerData.Instance.PlayerTribe = tribe;
                 Assert.Equal(1, PlayerData.Instance.higthLevel);
-                Assert.All(PlayerData.Instance.tribeData[tribe], unit => Assert.All(unit.ControllerPrefab.Stats.LevelStas.Values, level => Assert.Equal(0, level)));
+                Assert.All(PlayerData.Instance.tribeData[tribe], unit => Assert.All(unit.ControllerPrefab.Stats.LevelStats.Values, level => Assert.Equal(0, level)));
             }
             world.Do("click Start", "click Norsemen", "click My Tribe", "click Buy");
             PlayerData.Instance.higthLevel = 4;
@@ -153,7 +153,7 @@ public class MenuTests
             PlayerData.Instance.PlayerTribe = Tribe.Norsemen;
             Assert.Equal(80, PlayerData.Instance.Gold);
             Assert.Equal(4, PlayerData.Instance.higthLevel);
-            Assert.Equal(1, PlayerData.Instance.tribeData[Tribe.Norsemen][0].ControllerPrefab.Stats.LevelStas[Stat.Health]);
+            Assert.Equal(1, PlayerData.Instance.tribeData[Tribe.Norsemen][0].ControllerPrefab.Stats.LevelStats[Stat.Health]);
         }
     }
 
