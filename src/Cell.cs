@@ -12,8 +12,8 @@ public class Cell : MonoBehaviour
     {
         if (isFree)
         {
-            if (UnitPicker.Instance.canAddTofield)
-                InstatuateUnit();
+            if (UnitPicker.Instance.canAddToField)
+                InstantiateUnit();
         }
         else
         {
@@ -21,11 +21,11 @@ public class Cell : MonoBehaviour
             // unit's type. Clicking with that same type selected only empties the cell.
             Clear();
             if (UnitIDType != UnitPicker.Instance.CurrenSelectUnitIDType)
-                InstatuateUnit();
+                InstantiateUnit();
         }
     }
 
-    public void InstatuateUnit()
+    public void InstantiateUnit()
     {
         unit = Instantiate(UnitPicker.Instance.CurrentSelectedUnit);
         UnitIDType = UnitPicker.Instance.CurrenSelectUnitIDType;

@@ -48,13 +48,13 @@ public class OpponentController : MonoBehaviour {
 	void Subscribe ()
 	{
 		EventsManager.OnGoBattle += GoToBattle;
-		EventsManager.OnUnitDeath += CalculateUnitDeth;
+		EventsManager.OnUnitDeath += CalculateUnitDeath;
 	}
 
 	void UnSubscribe ()
 	{
 		EventsManager.OnGoBattle -= GoToBattle;
-		EventsManager.OnUnitDeath -= CalculateUnitDeth;
+		EventsManager.OnUnitDeath -= CalculateUnitDeath;
 	}
 
 	void OnDisable ()
@@ -87,11 +87,11 @@ public class OpponentController : MonoBehaviour {
 
 	void RandomSet ()
 	{
-		int PointBalance = 1000;
+		int PointBalance = UnitPicker.AllPoints;
 
-		List<UnitData> tributeData = GameManager.Instance.tribeData [PlayerData.Instance.OpponentTribe];
+		List<UnitData> tribeUnits = GameManager.Instance.tribeData [PlayerData.Instance.OpponentTribe];
 
-		UnitData UnitChosen = tributeData [Random.Range (0, tributeData.Count)];
+		UnitData UnitChosen = tribeUnits [Random.Range (0, tribeUnits.Count)];
 
 
 		Cell[] cells = GetComponentsInChildren<Cell> ();
@@ -115,11 +115,11 @@ public class OpponentController : MonoBehaviour {
 				cell.isFree = false;
 			}
 
-			UnitChosen = tributeData [Random.Range (0, tributeData.Count)];
+			UnitChosen = tribeUnits [Random.Range (0, tribeUnits.Count)];
 		}
 	}
 
-	void CalculateUnitDeth (UnitController unit)
+	void CalculateUnitDeath (UnitController unit)
 	{
 		if (Units.Contains (unit)) {
 			Units.Remove (unit);

@@ -26,7 +26,7 @@ public class UIController : MonoBehaviour
         GoToBatleButton.onClick.AddListener(() => {
 
             // The tap event fires even when the battle cannot start yet.
-            if (UnitPicker.Instance.CanToStartBattle)
+            if (UnitPicker.Instance.CanStartBattle)
             {
                 EventsManager.OnGoBattle();                
             }

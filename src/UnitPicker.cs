@@ -68,9 +68,9 @@ public class UnitPicker : MonoBehaviour
 	{
 		Clear ();
 
-		List<UnitData> tributeData = GameManager.Instance.tribeData [PlayerData.Instance.PlayerTribe];
+		List<UnitData> tribeUnits = GameManager.Instance.tribeData [PlayerData.Instance.PlayerTribe];
 
-		UnitData UnitChosen = tributeData [UnityEngine.Random.Range (0, tributeData.Count)];
+		UnitData UnitChosen = tribeUnits [UnityEngine.Random.Range (0, tribeUnits.Count)];
 
 
 		cells = GetComponentsInChildren<Cell> ();
@@ -81,16 +81,16 @@ public class UnitPicker : MonoBehaviour
 		while (CurentPoints - UnitChosen.ControllerPrefab.Stats.Price >= 0 && cells.Any (cell => cell.isFree)) {
 			Cell cell = cells [UnityEngine.Random.Range (0, cells.Length)];
 			if (cell.isFree) {
-                // Cell.InstatuateUnit reads the selected unit and its type, so both are set before
+                // Cell.InstantiateUnit reads the selected unit and its type, so both are set before
                 // the call.
                 CurrenSelectUnitIDType = UnitChosen.IDType;
                 CurrentSelectedUnit = UnitChosen.ControllerPrefab;
-                cell.InstatuateUnit();
+                cell.InstantiateUnit();
                 cell.isFree = false;
 			    	
 			}
 
-			UnitChosen = tributeData [UnityEngine.Random.Range (0, tributeData.Count)];
+			UnitChosen = tribeUnits [UnityEngine.Random.Range (0, tribeUnits.Count)];
 		}
 	}
 
@@ -102,7 +102,7 @@ public class UnitPicker : MonoBehaviour
 	{
 		if (!ListOfUnits.Contains (unit)) {
 			ListOfUnits.Add (unit);
-			GetPoints (unit.Stats.Price);
+			TakePoints (unit.Stats.Price);
 		}
 	}
 
@@ -114,7 +114,7 @@ public class UnitPicker : MonoBehaviour
 		}
 	}
 
-	public bool canAddTofield {
+	public bool canAddToField {
 		get {
 			// CurrentSelectedUnit must be set before this is read, which Init does with the
 			// tribe's first unit.
@@ -122,13 +122,13 @@ public class UnitPicker : MonoBehaviour
 		}
 	}
 
-	public bool CanToStartBattle {
+	public bool CanStartBattle {
 		get {
 			return ListOfUnits.Count > 0;
 		}
 	}
 
-	void GetPoints (int price)
+	void TakePoints (int price)
 	{
 		// A price larger than the balance is not deducted, so points never go below zero here.
 		if (CurentPoints - price >= 0) {
@@ -164,7 +164,7 @@ public class UnitPicker : MonoBehaviour
 
 			Panels [Panels.Count - 1].transform.localScale = Vector3.one;
 		}
-        // Defaults the selection to the tribe's first unit so that canAddTofield has a unit to
+        // Defaults the selection to the tribe's first unit so that canAddToField has a unit to
         // check.
         CurrentSelectedUnit=tribeData [PlayerData.Instance.PlayerTribe] [0].ControllerPrefab;
 		CurrenSelectUnitIDType = tribeData[PlayerData.Instance.PlayerTribe][0].IDType;
@@ -197,17 +197,17 @@ public class UnitPicker : MonoBehaviour
 
 	void Subscribe ()
 	{
-		EventsManager.OnUnitDeath += CalculateUnitDeth;
+		EventsManager.OnUnitDeath += CalculateUnitDeath;
 		EventsManager.OnGoBattle += GoToBattle;
 	}
 
 	void UnSubscribe ()
 	{
-		EventsManager.OnUnitDeath -= CalculateUnitDeth;
+		EventsManager.OnUnitDeath -= CalculateUnitDeath;
 		EventsManager.OnGoBattle -= GoToBattle;
 	}
 
-	void CalculateUnitDeth (UnitController unit)
+	void CalculateUnitDeath (UnitController unit)
 	{
 		if (ListOfUnits.Contains (unit)) {
 			ListOfUnits.Remove (unit);
