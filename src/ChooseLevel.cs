@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Builds one button per mission and unlocks those up to higthLevel.
+/// Builds one button per mission and unlocks those up to highestLevel.
 /// </summary>
 public class ChooseLevel : GameScreen
 {
@@ -20,7 +20,7 @@ public class ChooseLevel : GameScreen
 			// Mission logos repeat when there are more missions than sprites, for example mission
 			// 5 with 3 logos uses logo 1.
 			button.Init (levelNumber, MissionsLogo [i % MissionsLogo.Length]);
-			button.Open = levelNumber <= PlayerData.Instance.higthLevel;
+			button.Open = levelNumber <= PlayerData.Instance.highestLevel;
 			LevelButtuns.Add (button);
 		}
 	}
@@ -32,7 +32,7 @@ public class ChooseLevel : GameScreen
 			int levelNumber = i + 1;
 			// Unlock state is refreshed every time the screen is shown, so newly reached missions
 			// open.
-			button.Open = levelNumber <= PlayerData.Instance.higthLevel;
+			button.Open = levelNumber <= PlayerData.Instance.highestLevel;
 		}
 	}
 

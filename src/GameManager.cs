@@ -144,9 +144,9 @@ public class GameManager : MonoBehaviour
     {
         var data = PlayerData.Instance;
         // Unlocks the next level only when the level just won is the highest one reached.
-        if (data.missionLevel == data.higthLevel)
+        if (data.missionLevel == data.highestLevel)
         {
-            PlayerData.Instance.higthLevel++;
+            PlayerData.Instance.highestLevel++;
 
         }
     }

@@ -51,17 +51,17 @@ public class PlayerData : MonoBehaviour
     public int MaxLevels;
     public int missionLevel;
     public Tribe OpponentTribe = Tribe.Savages;
-    Dictionary<Tribe, int> HigthLevel;
-    public int higthLevel
+    Dictionary<Tribe, int> HighestLevels;
+    public int highestLevel
     {
         get
         {
-           return HigthLevel[PlayerTribe];
+           return HighestLevels[PlayerTribe];
         }
 
         set
         {
-            HigthLevel[PlayerTribe] = value;
+            HighestLevels[PlayerTribe] = value;
         }
     }
     public Tribe PlayerTribe;
@@ -83,7 +83,7 @@ public class PlayerData : MonoBehaviour
         }        
 	}
 
-    public bool HaveCold(int price)
+    public bool HaveGold(int price)
     {
         return Gold - price >= 0;
     }
@@ -108,10 +108,10 @@ public class PlayerData : MonoBehaviour
     void LoadDefault()
     {
         gold = Debug.isDebugBuild?115200:  100 ;
-        HigthLevel = new Dictionary<Tribe, int>();
+        HighestLevels = new Dictionary<Tribe, int>();
         foreach (var item in Enum.GetValues(typeof(Tribe)))
         {
-            HigthLevel.Add((Tribe)item, 1);
+            HighestLevels.Add((Tribe)item, 1);
         }
 
         foreach (var item in tribeData.Tribes)
@@ -162,8 +162,8 @@ public class PlayerData : MonoBehaviour
             SaveData save = new SaveData()
             {
                 gold = gold,
-                HigthLevel = HigthLevel,
-                Updgrades = GetUpgrades(),
+                HighestLevels = HighestLevels,
+                Upgrades = GetUpgrades(),
             };
 
             WriteSaveData(writer, save);
@@ -176,20 +176,20 @@ public class PlayerData : MonoBehaviour
     {
         writer.Write(save.gold);
 
-        writer.Write(save.HigthLevel == null ? -1 : save.HigthLevel.Count);
-        if (save.HigthLevel != null)
+        writer.Write(save.HighestLevels == null ? -1 : save.HighestLevels.Count);
+        if (save.HighestLevels != null)
         {
-            foreach (var level in save.HigthLevel)
+            foreach (var level in save.HighestLevels)
             {
                 writer.Write((int)level.Key);
                 writer.Write(level.Value);
             }
         }
 
-        writer.Write(save.Updgrades == null ? -1 : save.Updgrades.Count);
-        if (save.Updgrades != null)
+        writer.Write(save.Upgrades == null ? -1 : save.Upgrades.Count);
+        if (save.Upgrades != null)
         {
-            foreach (var tribe in save.Updgrades)
+            foreach (var tribe in save.Upgrades)
             {
                 writer.Write((int)tribe.Key);
                 writer.Write(tribe.Value == null ? -1 : tribe.Value.Count);
@@ -219,19 +219,19 @@ public class PlayerData : MonoBehaviour
         int levelCount = reader.ReadInt32();
         if (levelCount >= 0)
         {
-            save.HigthLevel = new Dictionary<Tribe, int>();
+            save.HighestLevels = new Dictionary<Tribe, int>();
             for (int i = 0; i < levelCount; i++)
             {
                 Tribe tribe = (Tribe)reader.ReadInt32();
                 int level = reader.ReadInt32();
-                save.HigthLevel[tribe] = level;
+                save.HighestLevels[tribe] = level;
             }
         }
 
         int tribeCount = reader.ReadInt32();
         if (tribeCount >= 0)
         {
-            save.Updgrades = new Dictionary<Tribe, Dictionary<int, Dictionary<Stat, int>>>();
+            save.Upgrades = new Dictionary<Tribe, Dictionary<int, Dictionary<Stat, int>>>();
             for (int i = 0; i < tribeCount; i++)
             {
                 Tribe tribe = (Tribe)reader.ReadInt32();
@@ -258,7 +258,7 @@ public class PlayerData : MonoBehaviour
                         units[unitId] = stats;
                     }
                 }
-                save.Updgrades[tribe] = units;
+                save.Upgrades[tribe] = units;
             }
         }
 
@@ -285,20 +285,15 @@ public class PlayerData : MonoBehaviour
     }
 
 
-    void SetUpgrades(Dictionary<Tribe, Dictionary<int,Dictionary< Stat,int>>> Updgrades)
+    void SetUpgrades(Dictionary<Tribe, Dictionary<int,Dictionary< Stat,int>>> Upgrades)
     {
-        int i = 0; int j;
-        
-        foreach (var keytribes in Updgrades)
+        foreach (var keytribes in Upgrades)
         {  
             var listTribes = tribeData[keytribes.Key];
-            j = 0;
             foreach (var unit in keytribes.Value)
             {
                 listTribes.Find((u) => u.IDType.Equals(unit.Key)).ControllerPrefab.Stats.LevelStats = unit.Value;
-                j++;
             }
-            i++;
         }
     }
 
@@ -306,8 +301,8 @@ public class PlayerData : MonoBehaviour
     public class SaveData
     {
         public int gold;
-        public Dictionary<Tribe, int> HigthLevel;
-        public Dictionary<Tribe, Dictionary<int, Dictionary<Stat, int>>> Updgrades;
+        public Dictionary<Tribe, int> HighestLevels;
+        public Dictionary<Tribe, Dictionary<int, Dictionary<Stat, int>>> Upgrades;
     }
 
     void LoadBinaryFile()
@@ -320,8 +315,8 @@ public class PlayerData : MonoBehaviour
 
                 SaveData save = ReadSaveData(reader);
                 Gold = save.gold;
-                HigthLevel = save.HigthLevel;
-                SetUpgrades(save.Updgrades);
+                HighestLevels = save.HighestLevels;
+                SetUpgrades(save.Upgrades);
 
                 fileStream.Close();
             }
@@ -337,10 +332,10 @@ public class PlayerData : MonoBehaviour
 
     void Init()
     {
-        HigthLevel = new Dictionary<Tribe, int>();
-        HigthLevel.Add(Tribe.Norsemen, 1);
-        HigthLevel.Add(Tribe.Savages, 1);
-        HigthLevel.Add(Tribe.Legion, 1);
+        HighestLevels = new Dictionary<Tribe, int>();
+        HighestLevels.Add(Tribe.Norsemen, 1);
+        HighestLevels.Add(Tribe.Savages, 1);
+        HighestLevels.Add(Tribe.Legion, 1);
         tribeData.Init();
         LoadData();
     }

@@ -79,8 +79,8 @@ public class UpgradeParameter : MonoBehaviour
         if (Price)
         {
             int currentPrice = PlayerData.Instance.upgradeData.StratPrice + unitInfo.LevelStats[stat] * PlayerData.Instance.upgradeData.PriceStep;
-            BuyButton.interactable = PlayerData.Instance.HaveCold(currentPrice);
-            BuyButton.interactable = PlayerData.Instance.HaveCold(currentPrice);
+            BuyButton.interactable = PlayerData.Instance.HaveGold(currentPrice);
+            BuyButton.interactable = PlayerData.Instance.HaveGold(currentPrice);
             Price.text = string.Format("{0}", currentPrice);
         }
     }

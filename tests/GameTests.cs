@@ -32,7 +32,7 @@ public class GameTests
         using (var world = new World())
         {
             world.ToMissions("Norsemen", "Legion");
-            PlayerData.Instance.higthLevel = 2;
+            PlayerData.Instance.highestLevel = 2;
             string opening = world.Do("click Back", "click Legion", "click Mission 2", "wait 0.2", "show");
             Assert.Equal(new[] { 9, 9 }, Units(Tribe.Legion).Select(u => u.MyIDType + 9).ToArray());
             Assert.Contains("at (-3, 0, 2) HP 100", opening);
@@ -165,7 +165,7 @@ public class GameTests
             Assert.Contains("Interstitial ad shown", won);
             Assert.DoesNotContain("Rate us prompt", won);
             Assert.Equal(310, PlayerData.Instance.Gold);
-            Assert.Equal(2, PlayerData.Instance.higthLevel);
+            Assert.Equal(2, PlayerData.Instance.highestLevel);
             world.Do("click Next level", "wait 0.2");
             Assert.Equal(2, PlayerData.Instance.missionLevel);
             Assert.Equal(2, Units(Tribe.Savages).Length);
@@ -178,7 +178,7 @@ public class GameTests
         using (var world = new World())
         {
             PlayerData.Instance.PlayerTribe = Tribe.Norsemen;
-            PlayerData.Instance.higthLevel = 10;
+            PlayerData.Instance.highestLevel = 10;
             world.ToMissions("Norsemen", "Savages");
             UnitInfo jarl = PlayerData.Instance.tribeData[Tribe.Norsemen][3].ControllerPrefab.Stats;
             jarl.LevelStats[Stat.Health] = jarl.LevelStats[Stat.Damage] = 200;
@@ -195,14 +195,14 @@ public class GameTests
         using (var world = new World())
         {
             PlayerData.Instance.PlayerTribe = Tribe.Norsemen;
-            PlayerData.Instance.higthLevel = 9;
+            PlayerData.Instance.highestLevel = 9;
             world.ToMissions("Norsemen", "Savages");
             UnitInfo jarl = PlayerData.Instance.tribeData[Tribe.Norsemen][3].ControllerPrefab.Stats;
             jarl.LevelStats[Stat.Health] = jarl.LevelStats[Stat.Damage] = 200;
             string won = world.Do("click Mission 7", "wait 3.4", "click Jarl", "tap Cell 4", "tap Cell 5", "click Go to battle", "wait 40");
             Assert.Contains("You Win", won);
             Assert.Contains("Rate us prompt shown", won);
-            Assert.Equal(9, PlayerData.Instance.higthLevel);
+            Assert.Equal(9, PlayerData.Instance.highestLevel);
         }
     }
 
@@ -212,12 +212,12 @@ public class GameTests
         using (var world = new World())
         {
             PlayerData.Instance.PlayerTribe = Tribe.Savages;
-            PlayerData.Instance.higthLevel = 2;
+            PlayerData.Instance.highestLevel = 2;
             world.ToMissions("Savages", "Legion");
             string lost = world.Do("click Mission 2", "wait 3.4", "click Spearman", "tap Cell 4", "click Go to battle", "wait 40", "show");
             Assert.Contains("You lose  90  [Restart]  [Menu]", lost);
             Assert.Equal(190, PlayerData.Instance.Gold);
-            Assert.Equal(2, PlayerData.Instance.higthLevel);
+            Assert.Equal(2, PlayerData.Instance.highestLevel);
             world.Do("click Restart", "wait 0.2");
             Assert.Equal(2, Units(Tribe.Legion).Length);
             Assert.Contains("[Start]", world.Do("click Back", "wait 0.2", "show"));

@@ -69,7 +69,7 @@ public class MenuTests
             Assert.Contains("[<Logo 2> Mission 2 locked] (cannot be pressed)", missions);
             Assert.Contains("[<Logo 1> Mission 10 locked] (cannot be pressed)", missions);
             Assert.Contains("Mission 2 cannot be pressed", world.Do("click Mission 2"));
-            PlayerData.Instance.higthLevel = 3;
+            PlayerData.Instance.highestLevel = 3;
             missions = world.Do("click Back", "click Legion", "show");
             Assert.Contains("[<Logo 3> Mission 3]", missions);
             Assert.Contains("Mission 4 locked", missions);
@@ -140,11 +140,11 @@ public class MenuTests
             foreach (Tribe tribe in new[] { Tribe.Savages, Tribe.Norsemen, Tribe.Legion })
             {
                 PlayerData.Instance.PlayerTribe = tribe;
-                Assert.Equal(1, PlayerData.Instance.higthLevel);
+                Assert.Equal(1, PlayerData.Instance.highestLevel);
                 Assert.All(PlayerData.Instance.tribeData[tribe], unit => Assert.All(unit.ControllerPrefab.Stats.LevelStats.Values, level => Assert.Equal(0, level)));
             }
             world.Do("click Start", "click Norsemen", "click My Tribe", "click Buy");
-            PlayerData.Instance.higthLevel = 4;
+            PlayerData.Instance.highestLevel = 4;
             UnityEngine.Engine.Quit();
             Assert.True(File.Exists(world.SaveFile));
         }
@@ -152,7 +152,7 @@ public class MenuTests
         {
             PlayerData.Instance.PlayerTribe = Tribe.Norsemen;
             Assert.Equal(80, PlayerData.Instance.Gold);
-            Assert.Equal(4, PlayerData.Instance.higthLevel);
+            Assert.Equal(4, PlayerData.Instance.highestLevel);
             Assert.Equal(1, PlayerData.Instance.tribeData[Tribe.Norsemen][0].ControllerPrefab.Stats.LevelStats[Stat.Health]);
         }
     }
