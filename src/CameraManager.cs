@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CameraManager : MonoBehaviour
 {
-    CameraOrbit camObirt;
+    CameraOrbit camOrbit;
     CameraMove camMove;
 
     Animator anim;
@@ -12,7 +12,7 @@ public class CameraManager : MonoBehaviour
     /// </summary>
     public void Init()
     {
-        camObirt = GetComponent<CameraOrbit>();
+        camOrbit = GetComponent<CameraOrbit>();
         camMove = GetComponent<CameraMove>();
 
         anim = GetComponent<Animator>();
@@ -60,7 +60,7 @@ public class CameraManager : MonoBehaviour
 
     public void SetFreeCam(bool activate)
     {
-        camObirt.enabled = activate ;
+        camOrbit.enabled = activate ;
         camMove.enabled = activate ;
     }
 

@@ -54,7 +54,7 @@ public class TopMenu : GameScreen
                 Gold.gameObject.SetActive(false);
                 // Back targets form a chain: Menu goes to Tribe, Opponent to Menu, Level to
                 // Opponent, and Upgrades to Menu.
-                OnBackButtun(MenuScreen.ChooseTribeScreen);
+                SetBackButton(MenuScreen.ChooseTribeScreen);
                 break;
             case MenuScreen.ChooseOpponentScreen:
                 SocialButtuns.SetActive(false);
@@ -65,7 +65,7 @@ public class TopMenu : GameScreen
                 SpinButton.gameObject.SetActive(false);
                 EarnButton.gameObject.SetActive(false);
                 Gold.gameObject.SetActive(false);
-                OnBackButtun(MenuScreen.ChooseMenuScreen);
+                SetBackButton(MenuScreen.ChooseMenuScreen);
                 break;
             case MenuScreen.ChooseLevelScreen:
                 SocialButtuns.SetActive(false);
@@ -76,7 +76,7 @@ public class TopMenu : GameScreen
                 SpinButton.gameObject.SetActive(false);
                 EarnButton.gameObject.SetActive(false);
                 Gold.gameObject.SetActive(false);
-                OnBackButtun(MenuScreen.ChooseOpponentScreen);
+                SetBackButton(MenuScreen.ChooseOpponentScreen);
                 break;
             case MenuScreen.UpgradesScreen:
                 SocialButtuns.SetActive(false);
@@ -89,7 +89,7 @@ public class TopMenu : GameScreen
                 SpinButton.gameObject.SetActive(true);
                 EarnButton.gameObject.SetActive(true);
                 Gold.gameObject.SetActive(true);
-                OnBackButtun(MenuScreen.ChooseMenuScreen);
+                SetBackButton(MenuScreen.ChooseMenuScreen);
                 break;
             default:
                 break;
@@ -99,7 +99,7 @@ public class TopMenu : GameScreen
     /// The previous listener is replaced so only the latest back target fires. Each call's lambda
     /// captures the screen passed in.
     /// </summary>
-    void OnBackButtun(MenuScreen screen)
+    void SetBackButton(MenuScreen screen)
     {
         BackButton.onClick.RemoveAllListeners();
         BackButton.onClick.AddListener(() => { ChangeScreen(screen); EventsManager.OnTap.Invoke(); });

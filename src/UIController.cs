@@ -45,26 +45,26 @@ public class UIController : MonoBehaviour
         UnSubscribe();
     }
 
-    void GoTobatle()
+    void GoToBattle()
     {
         UnitPickerPanel.SetActive(false);
     }
 
-    void CanSepectrate()
+    void CanSpectate()
     {
         Controlls.SetActive(true);
     }
 
     void Subscribe()
     {
-        EventsManager.OnGoBattle += GoTobatle;
-        EventsManager.OnFreeCam += CanSepectrate;
+        EventsManager.OnGoBattle += GoToBattle;
+        EventsManager.OnFreeCam += CanSpectate;
         EventsManager.PrepareToBattle += StartPrepareToBattle;
     }
     void UnSubscribe()
     {
-        EventsManager.OnGoBattle -= GoTobatle;
-        EventsManager.OnFreeCam -= CanSepectrate;
+        EventsManager.OnGoBattle -= GoToBattle;
+        EventsManager.OnFreeCam -= CanSpectate;
         EventsManager.PrepareToBattle -= StartPrepareToBattle;
     }
 
