@@ -66,7 +66,7 @@ public class GameManager : MonoBehaviour
 
         // The opponent count is taken at start, before any losses, as the base for the lose
         // reward.
-        MaxOpponentsUnit = (opponentsController).Units.Count;
+        MaxOpponentsUnit = opponentsController.Units.Count;
 
         UICtrl.Init();
         camManager.Init();
@@ -109,29 +109,29 @@ public class GameManager : MonoBehaviour
 
     void GiveReward(bool win)
     {
-        float countMaxUnits = 0;
+        float shareLeft = 0;
         int countReward = 0;
 
         if (win)
         {
             // The share of units that survive, for example 1 of 2 gives 0.5.
-            countMaxUnits = (float)unitPicker.ListOfUnits.Count / MaxPlayerUnit;
-            int[] arr = new int[] { 150,170,190,210 };
+            shareLeft = (float)unitPicker.ListOfUnits.Count / MaxPlayerUnit;
+            int[] rewards = new int[] { 150,170,190,210 };
 
-            var step = (int)(arr.Length * countMaxUnits);
+            var step = (int)(rewards.Length * shareLeft);
 
             // The full-ratio index 4 is held at the last reward, for example 4 gives 210.
-            countReward = arr[Mathf.Min(step, arr.Length - 1)];            
+            countReward = rewards[Mathf.Min(step, rewards.Length - 1)];            
         }
         else
         {
-            countMaxUnits = (float)opponentsController.Units.Count / MaxOpponentsUnit;
+            shareLeft = (float)opponentsController.Units.Count / MaxOpponentsUnit;
 
-            int[] arr = new int[] { 60, 70, 80, 90 };
+            int[] rewards = new int[] { 60, 70, 80, 90 };
 
-            var step = (int)(arr.Length * countMaxUnits);
+            var step = (int)(rewards.Length * shareLeft);
 
-            countReward = arr[Mathf.Min(step, arr.Length - 1)];            
+            countReward = rewards[Mathf.Min(step, rewards.Length - 1)];            
         }
 
         PlayerData.Instance.Gold += countReward;

@@ -18,12 +18,12 @@ public class UpgradePanel : MonoBehaviour
     {
         IconUnit.sprite = unitData.sprite;
         Name.text = unitData.Name;
-        foreach (var parametr in unitData.ControllerPrefab.Stats.Parameters)
+        foreach (var parameter in unitData.ControllerPrefab.Stats.Parameters)
         {
             var up = Instantiate(prefabParameter);
             up.transform.SetParent(BackParent);
             up.transform.localScale = Vector3.one;
-            up.Init(parametr.StatsParameter, unitData.ControllerPrefab.Stats);
+            up.Init(parameter.StatsParameter, unitData.ControllerPrefab.Stats);
             Parameters.Add(up);
         }
     }
@@ -37,9 +37,9 @@ public class UpgradePanel : MonoBehaviour
         Name.text = unitData.Name;
         Debug.Log(PlayerData.Instance.PlayerTribe);
         int i = 0;
-        foreach (var parametr in unitData.ControllerPrefab.Stats.Parameters)
+        foreach (var parameter in unitData.ControllerPrefab.Stats.Parameters)
         {
-            Parameters[i].Init(parametr.StatsParameter, unitData.ControllerPrefab.Stats);
+            Parameters[i].Init(parameter.StatsParameter, unitData.ControllerPrefab.Stats);
             i++;
         }
     }

@@ -80,7 +80,6 @@ public class UpgradeParameter : MonoBehaviour
         {
             int currentPrice = PlayerData.Instance.upgradeData.StratPrice + unitInfo.LevelStats[stat] * PlayerData.Instance.upgradeData.PriceStep;
             BuyButton.interactable = PlayerData.Instance.HaveGold(currentPrice);
-            BuyButton.interactable = PlayerData.Instance.HaveGold(currentPrice);
             Price.text = string.Format("{0}", currentPrice);
         }
     }
