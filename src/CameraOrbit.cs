@@ -22,12 +22,8 @@ public class CameraOrbit : MonoBehaviour
     private float y;
 
     Transform transform;
-    Transform playerTransform;
 
     Vector3 angles;
-
-    Transform startPosition;
-    Rigidbody playerRigidbody;
 
     Quaternion rotation;
     Vector3 position;
