@@ -18,9 +18,10 @@ public class Cell : MonoBehaviour
         else
         {
             // Clear leaves UnitIDType unchanged, so this check still compares against the removed
-            // unit's type. Clicking with that same type selected only empties the cell.
+            // unit's type. Clicking with that same type selected only empties the cell; another
+            // type is placed only when the points, with the refund, cover it.
             Clear();
-            if (UnitIDType != UnitPicker.Instance.CurrenSelectUnitIDType)
+            if (UnitIDType != UnitPicker.Instance.CurrenSelectUnitIDType && UnitPicker.Instance.canAddToField)
                 InstantiateUnit();
         }
     }

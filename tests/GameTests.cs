@@ -71,6 +71,9 @@ public class GameTests
             world.Do("click Axeman", "tap Cell 4");
             Assert.Equal("Axeman", Units(Tribe.Norsemen).Single().name);
             Assert.Equal(900, UnitPicker.Instance.CurentPoints);
+            world.Do("click Jarl", "tap Cell 5", "tap Cell 6", "tap Cell 4");
+            Assert.Equal(2, Units(Tribe.Norsemen).Length);
+            Assert.Equal(200, UnitPicker.Instance.CurentPoints);
             world.Do("click Random");
             Assert.Equal(1000, Units(Tribe.Norsemen).Sum(u => u.Stats.Price) + UnitPicker.Instance.CurentPoints);
             Assert.True(Units(Tribe.Norsemen).Length > 2);
